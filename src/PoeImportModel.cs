@@ -112,9 +112,7 @@ namespace PoeImport
                 XmlDocument result = poeImport.Result;
                 if (result != null)
                 {
-                    XmlElement e = result.DocumentElement;
-                    XmlNodeList fileNodes = e.ChildNodes;
-                    foreach (XmlNode n in fileNodes)
+                    foreach (XmlNode n in result.DocumentElement.ChildNodes)
                     {
                         XmlElement ele = n as XmlElement;
                         if (ele != null && ele.Name == "File")
